@@ -1,0 +1,43 @@
+using Application.Abstractions.Data;
+using Application.Abstractions.EntityRepositories.Users;
+using Application.Abstractions.Messaging;
+using ErrorOr;
+using Microsoft.Extensions.Logging;
+using SharedKernel;
+using SharedKernel.Errors;
+
+namespace Application.Handlers.Commands.Roles.UpdateRole;
+
+/// <summary>
+/// Renames a role by id; returns a not-found error when the id matches no role, otherwise a status
+/// 1 message.
+/// </summary>
+internal sealed class UpdateRoleCommandHandler(
+    IUserRespository roleRepository,
+    IUnitOfWork unitOfWork,
+    ILogger<UpdateRoleCommandHandler> logger) : ICommandHandler<UpdateRoleCommand, MessageClass>
+{
+    private readonly IUserRespository _roleRepository = roleRepository;
+    private readonly IUnitOfWork _unitOfWork = unitOfWork;
+
+    public async Task<ErrorOr<MessageClass>> Handle(UpdateRoleCommand command, CancellationToken cancellationToken)
+    {
+        var role = await _roleRepository.GetRoleByIdAsync(command.RoleId);
+        if (role is null)
+        {
+            return Common.NotFound("Role", command.RoleId);
+        }
+
+        // The name is copied onto the loaded role before the repository call, so both sides hold
+        // the new name.
+        role.Name = command.RoleName;
+
+        await _roleRepository.UpdateRole(role.Id, role.Name);
+
+        // Nothing is persisted until this save; no conflict check runs, so a duplicate name
+        // reaches the store as is.
+        await _unitOfWork.SaveChangesAsync(cancellationToken);
+
+        return new MessageClass { Message = "Role updated successfully.", StatusId = 1 };
+    }
+}

@@ -1,0 +1,8 @@
+using MediatR;
+
+namespace Application.Handlers.Queries.BankStatements;
+
+/// <summary>
+/// The handler must return bool to match IRequest&lt;bool&gt;; change both together.
+/// </summary>
+public record DeleteBankStatementCommand(long Id) : IRequest<bool>;

@@ -1,0 +1,56 @@
+using Application.Handlers.Queries.Currency.CurrencyList;
+
+using Asp.Versioning.Conventions;
+
+using DevExtreme.AspNet.Data;
+
+using MediatR;
+
+using Microsoft.AspNetCore.Mvc;
+using Web.Api.Endpoints;
+
+namespace ReconciliationProApi.Endpoints.Utilities;
+
+/// <summary>
+/// Maps a versioned, authorized POST that returns the currency list; clients reach it through the
+/// name "GetCurrencyList".
+/// </summary>
+internal sealed class GetGetCurrencyList : IEndpoint
+{
+    public void MapEndpoint(IEndpointRouteBuilder app)
+    {
+        var versionSet = app.NewApiVersionSet().HasApiVersion(1).Build();
+
+        app.MapPost("api/v{version:apiVersion}/Utilities/get-currency-list", async ([FromBody] Application.Models.LoadOptionDto request,
+                                                              ISender sender,
+                                                              CancellationToken cancellationToken) =>
+        {
+            var query = new GetCurrencyListQuery();
+            
+            var _Result = await sender.Send(query, cancellationToken);
+
+
+            // When load options are absent, the untouched query result goes back to the caller.
+            if (request.loadOptions is not null)
+            {
+                // Whatever key the caller sent is discarded; CurrencyId must match the property
+                // name of the returned items.
+                request.loadOptions.PrimaryKey = new[] { "CurrencyId" };
+                // Sorting by CurrencyId before loading keeps skip and take pages from shifting
+                // between requests.
+                var result = DataSourceLoader.Load(_Result.Data.OrderBy(x=>x.CurrencyId), request.loadOptions);
+                return Results.Ok(result);
+            }
+
+            return Results.Ok(_Result);
+        }).RequireAuthorization()
+             .WithName("GetCurrencyList")
+             .WithTags("Utilities")
+             .Produces(200)
+             .ProducesProblem(400)
+             .ProducesProblem(500)
+             .WithApiVersionSet(versionSet)
+             .MapToApiVersion(1);
+    }
+
+}

@@ -1,0 +1,52 @@
+using Application.Abstractions.ExceptionHandlers;
+using Application.Helper;
+using Application.Models;
+using DevExtreme.AspNet.Data;
+using ErrorOr;
+using MediatR;
+using Microsoft.AspNetCore.Identity;
+using Microsoft.AspNetCore.Mvc;
+using SharedKernel.Alt.DataSourceLoadOption;
+using SharedKernel.Identity;
+using SharedKernel.Ira;
+using System.Security.Claims;
+
+namespace Web.Api.Endpoints.Users;
+
+internal sealed class GetAllUsers : IEndpoint
+{
+    public void MapEndpoint(IEndpointRouteBuilder app)
+    {
+        app.MapPost("api/v{version:apiVersion}/users/get-all-users", async (
+            [FromBody] LoadOptionDto request,
+            ISender sender,
+            CancellationToken cancellationToken) =>
+        {
+            var query = new Application.Handlers.Queries.Users.GetAllUser.GetAllUserQuery();
+
+            ErrorOr<Response<IQueryable<Domain.Models.UserProfile>>> result = await sender.Send(query, cancellationToken);
+
+            return result.Match(
+                    response =>
+                    {
+                        if (request?.loadOptions != null)
+                        {
+                            request.loadOptions.PrimaryKey = new[] { "Id" };
+                            var loadResult = DataSourceLoader.Load(response.Data.OrderBy(x => x.Id), request.loadOptions);
+                            return Results.Ok(loadResult);
+                        }
+                        return Results.Ok(response);
+                    },
+                    errors => CustomResults.Problem((ErrorOr<Success>)errors)
+                );
+
+        }).WithTags(Tags.Users)
+        .RequireAuthorization()
+        .WithName("GetAllUsers")
+        .Produces(200)
+        .ProducesProblem(400)
+        .ProducesProblem(500)
+        .WithApiVersionSet(ApiVersionSetBuilder.NewApiVersionSet().HasApiVersion(1).Build())
+        .MapToApiVersion(1);
+    }
+}

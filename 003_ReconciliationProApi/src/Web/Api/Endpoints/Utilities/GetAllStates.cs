@@ -1,0 +1,43 @@
+using Application.Abstractions.ExceptionHandlers;
+using Application.Handlers.Queries.States.GetStateList;
+using DevExtreme.AspNet.Data;
+using MediatR;
+using Microsoft.AspNetCore.Mvc;
+using SharedKernel.Helpers;
+using Web.Api.Extensions;
+
+namespace Web.Api.Endpoints.Utilities;
+
+internal sealed class GetAllStates : IEndpoint
+{
+    public void MapEndpoint(IEndpointRouteBuilder app)
+    {
+        app.MapGet("api/v{version:apiVersion}/Utilities/get-state-list", async (
+            [FromBody] DataSourceLoadOptions loadOptions,
+            ISender sender,
+            CancellationToken cancellationToken) =>
+        {
+            var query = new GetStateListQuery();
+
+            var result = await sender.Send(query, cancellationToken);
+
+            return result.MatchWithValue(
+                onValue: data =>
+                {
+                    return Results.Ok(DataSourceLoader.Load(data, loadOptions));
+                },
+                onError: _ =>
+                {
+                    return CustomResults.Problem(result);
+                });
+
+        }).WithName("GetStateList")
+        .WithTags(Tags.Utilities)
+        .RequireAuthorization()
+        .Produces(200)
+        .ProducesProblem(400)
+        .ProducesProblem(500)
+          .WithApiVersionSet(ApiVersionSetBuilder.NewApiVersionSet().HasApiVersion(1).Build())
+        .MapToApiVersion(1);
+    }
+}
