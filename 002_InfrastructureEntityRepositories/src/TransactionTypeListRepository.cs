@@ -1,5 +1,4 @@
 using Application.Abstractions.EntityRepositories.Transaction;
-using Domain.External.Dtos.File;
 using Domain.External.Dtos.Transaction;
 using Infrastructure.Database;
 using Microsoft.Extensions.Logging;

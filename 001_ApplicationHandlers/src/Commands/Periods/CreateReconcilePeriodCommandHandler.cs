@@ -1,8 +1,6 @@
 using System;
 using System.Threading.Tasks;
 using Application.Abstractions.Authentication.Custom;
-using Application.Abstractions.EntityRepositories.Auths;
-using Application.Abstractions.EntityRepositories.Configurations;
 using Application.Abstractions.EntityRepositories.Periods;
 using Domain.Application.Entities.Reconciliation;
 using Domain.External.Dtos.Periods;
@@ -37,9 +35,9 @@ namespace Application.Handlers.Commands.Periods
             // IUserContext resolving an authenticated user.
             Guid UserId = _currentUser.UserId;
             
-            // PeriodClosed is always set to true whatever the request says, while IsActive comes
-            // from the request. The dates and balances are stored as given, with no check that
-            // StartDate comes before EndDate.
+            // A new period is stored open (PeriodClosed false) so that the close job can close it,
+            // while IsActive comes from the request. The dates and balances are stored as given,
+            // with no check that StartDate comes before EndDate.
             var entity = new ReconcilePeriod
             {
                 PeriodName = request.Request.PeriodName,
@@ -51,7 +49,7 @@ namespace Application.Handlers.Commands.Periods
                 CreatedBy = UserId.ToString(),
                 CreatedAt = DateTime.UtcNow,
                 IsActive = request.Request.IsActive,
-                PeriodClosed = true
+                PeriodClosed = false
             };
 
             // The returned entity supplies PeriodId, which is then echoed back in the response.

@@ -1,7 +1,6 @@
 using Application.Abstractions.Authorization;
 using Application.Abstractions.Messaging;
 using Domain.Application.Dtos;
-using Domain.Application.Entities.Identity;
 using ErrorOr;
 using MediatR;
 

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Threading;
 using System.Threading.Tasks;
-using Application.Abstractions.EntityRepositories.Autollect;
-using Application.Abstractions.EntityRepositories.Reconcile;
 using Application.Abstractions.Services;
 using Application.Helper;
 using Application.Models;

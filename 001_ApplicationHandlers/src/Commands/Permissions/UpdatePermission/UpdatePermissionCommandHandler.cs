@@ -39,9 +39,9 @@ internal sealed class UpdatePermissionCommandHandler(
 
             }
 
-            // A new entity is built from the command instead of editing the loaded one, so every
-            // field, including RoleId and PermissionOrder, takes the command's value and nothing
-            // keeps the stored value.
+            // A new entity is built from the command; every field, including RoleId and
+            // PermissionOrder, takes the command's value, except IsActive and the creation audit,
+            // which keep the stored values.
             var permission = new Permission
             {
                 PermissionId = command.PermissionId,
@@ -54,7 +54,10 @@ internal sealed class UpdatePermissionCommandHandler(
                 ImgClass = command.ImgClass,
                 SectionImgClass = command.SectionImgClass,
                 PermissionOrder = command.PermissionOrder,
-                RoleId = command.RoleId
+                RoleId = command.RoleId,
+                IsActive = existingEntity.IsActive,
+                CreatedAt = existingEntity.CreatedAt,
+                CreatedBy = existingEntity.CreatedBy
             };
 
 

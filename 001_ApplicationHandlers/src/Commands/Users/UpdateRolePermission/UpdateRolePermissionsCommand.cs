@@ -1,4 +1,3 @@
-using Application.Handlers.Commands.Users.RoleManagement;
 
 namespace Application.Handlers.Commands.Users.UpdateRolePermission
 {

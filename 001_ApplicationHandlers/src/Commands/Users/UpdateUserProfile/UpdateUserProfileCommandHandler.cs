@@ -43,8 +43,8 @@ internal sealed class UpdateUserProfileCommandHandler
             User? userExist = await _userRepository.GetByEmailAsync(command.Email);
             if (userExist is null)
             {
-                _logger.LogError("The provided email {@email} already exist.", command.Email);
-                return Common.Conflict("User", "The provided email is not unique "+command.Email);
+                _logger.LogError("No user has the provided email {@email}.", command.Email);
+                return Common.NotFound("User", command.Email);
             }
             userExist.Email = command.Email;
             userExist.FirstName = command.FirstName;

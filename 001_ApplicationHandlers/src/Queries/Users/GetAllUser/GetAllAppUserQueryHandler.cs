@@ -2,7 +2,6 @@ using Application.Abstractions.Authentication.Custom;
 using Application.Abstractions.Authorization;
 using Application.Abstractions.EntityRepositories.Users;
 using Application.Abstractions.Messaging;
-using Application.Constants;
 using Application.Models.UserDto;
 using ErrorOr;
 using Microsoft.Extensions.Logging;

@@ -1,6 +1,5 @@
 using Application.Abstractions.ExceptionHandlers;
 using Application.Handlers.Queries.Permission;
-using Application.Handlers.Queries.Users.CreateUser;
 using Application.Handlers.Queries.Users.GetPermisionByRole;
 using Application.Helper;
 using Asp.Versioning.Conventions;

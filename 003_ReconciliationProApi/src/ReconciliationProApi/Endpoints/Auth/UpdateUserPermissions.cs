@@ -2,8 +2,6 @@ using System.Collections.Generic;
 using System.Threading;
 using Application.Abstractions.ExceptionHandlers;
 using Application.Handlers.Commands.Users.UpdateRolePermission;
-using Application.Handlers.Queries.Users.CreateUser;
-using Application.Handlers.Queries.Users.SignIn;
 using Asp.Versioning.Conventions;
 using MediatR;
 using Microsoft.AspNetCore.Builder;

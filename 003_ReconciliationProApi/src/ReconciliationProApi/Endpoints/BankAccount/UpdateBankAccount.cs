@@ -1,5 +1,4 @@
 using Application.Handlers.Queries.BankAccounts;
-using Application.Handlers.Queries.Users.CreateUser;
 using Asp.Versioning.Conventions;
 using Domain.External.Dtos.BankAccount;
 using MediatR;

@@ -9,7 +9,6 @@ using Application.Models;
 using Microsoft.AspNetCore.Mvc;
 using Asp.Versioning.Builder;
 using Web.Api.Endpoints;
-using SharedKernel.Authorization;
 using Web.Api.Extensions;
 using DevExtreme.AspNet.Data;
 

@@ -5,7 +5,6 @@ using Application.Abstractions.ExceptionHandlers;
 using ErrorOr;
 using MediatR;
 using Microsoft.AspNetCore.Mvc;
-using SharedKernel.Authorization;
 using Web.Api.Endpoints;
 using Web.Api.Extensions;
 

@@ -6,7 +6,6 @@ using ErrorOr;
 using MediatR;
 using Microsoft.AspNetCore.Http.HttpResults;
 using Microsoft.AspNetCore.Identity;
-using SharedKernel.Authorization;
 using Web.Api.Endpoints;
 using Web.Api.Extensions;
 

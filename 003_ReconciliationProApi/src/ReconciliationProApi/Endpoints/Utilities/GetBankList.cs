@@ -2,6 +2,7 @@ using Application.Handlers.Queries.Bank;
 using Application.Models;
 using Asp.Versioning;
 using DevExtreme.AspNet.Data;
+using DevExtreme.AspNet.Data.ResponseModel;
 using MediatR;
 using Microsoft.AspNetCore.Mvc;
 using Web.Api.Endpoints;

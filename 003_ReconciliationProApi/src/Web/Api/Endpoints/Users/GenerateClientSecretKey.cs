@@ -1,8 +1,6 @@
 using Application.Abstractions.ExceptionHandlers;
-using Application.Handlers.Commands.Users.CreateUser;
 using Application.Handlers.Commands.Users.GetPassword;
 using MediatR;
-using SharedKernel.Identity;
 using System.Security.Claims;
 using Web.Api.Extensions;
 

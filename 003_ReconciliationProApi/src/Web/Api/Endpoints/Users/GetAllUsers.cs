@@ -6,9 +6,6 @@ using ErrorOr;
 using MediatR;
 using Microsoft.AspNetCore.Identity;
 using Microsoft.AspNetCore.Mvc;
-using SharedKernel.Alt.DataSourceLoadOption;
-using SharedKernel.Identity;
-using SharedKernel.Ira;
 using System.Security.Claims;
 
 namespace Web.Api.Endpoints.Users;

@@ -5,7 +5,6 @@ using Asp.Versioning.Builder;
 using Asp.Versioning.Conventions;
 using MediatR;
 using Web.Api.Extensions;
-using Web.Api.Middleware;
 namespace Web.Api.Endpoints.Users;
 
 internal sealed class Register : IEndpoint

@@ -1,0 +1,7 @@
+using DevExtreme.AspNet.Data;
+
+namespace SharedKernel.Helpers;
+
+public class DataSourceLoadOptions : DataSourceLoadOptionsBase
+{
+}

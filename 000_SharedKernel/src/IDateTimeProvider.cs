@@ -1,0 +1,6 @@
+namespace SharedKernel;
+
+public interface IDateTimeProvider
+{
+    DateTime UtcNow { get; }
+}

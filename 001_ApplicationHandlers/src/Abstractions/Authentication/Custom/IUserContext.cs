@@ -1,0 +1,6 @@
+namespace Application.Abstractions.Authentication.Custom;
+
+public interface IUserContext
+{
+    Guid UserId { get; }
+}

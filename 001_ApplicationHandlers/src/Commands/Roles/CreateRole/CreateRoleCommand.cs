@@ -1,0 +1,3 @@
+namespace Application.Handlers.Commands.Roles.CreateRole;
+
+public sealed record CreateRoleCommand(string Name) : ICommand<MessageClass>;

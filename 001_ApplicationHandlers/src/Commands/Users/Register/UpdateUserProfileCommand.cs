@@ -1,0 +1,10 @@
+using Application.Helper;
+using Domain.Application.Entities.Users;
+
+namespace Application.Handlers.Commands.Users.Register;
+
+public sealed record UpdateUserProfileCommand(
+    string Email,
+    string FirstName,
+    string LastName,
+    string RoleId) : ICommand<Response<User>>;

@@ -1,0 +1,3 @@
+namespace Application.Handlers.Queries.Users.GetByEmail;
+
+public sealed record GetUserByEmailQuery(string Email) : IQuery<UserResponse>;
