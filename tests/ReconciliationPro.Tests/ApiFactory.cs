@@ -60,7 +60,7 @@ public static class HttpClientExtensions
     /// <summary>
     /// Sends a request below api/v1/ and answers its status with its JSON body, if any.
     /// </summary>
-    public static async Task<(HttpStatusCode Status, JsonElement Body)> SendAsync(this HttpClient client, HttpMethod method, string url, object body = null)
+    public static async Task<(HttpStatusCode Status, JsonElement Body)> SendJsonAsync(this HttpClient client, HttpMethod method, string url, object body = null)
     {
         using var request = new HttpRequestMessage(method, "api/v1/" + url) { Content = body is null ? null : JsonContent.Create(body) };
         using var response = await client.SendAsync(request);
@@ -68,9 +68,9 @@ public static class HttpClientExtensions
         return (response.StatusCode, text.Length == 0 ? default : JsonDocument.Parse(text).RootElement.Clone());
     }
 
-    public static Task<(HttpStatusCode Status, JsonElement Body)> PostAsync(this HttpClient client, string url, object body = null) =>
-        client.SendAsync(HttpMethod.Post, url, body ?? new { });
+    public static Task<(HttpStatusCode Status, JsonElement Body)> PostJsonAsync(this HttpClient client, string url, object body = null) =>
+        client.SendJsonAsync(HttpMethod.Post, url, body ?? new { });
 
-    public static Task<(HttpStatusCode Status, JsonElement Body)> GetAsync(this HttpClient client, string url) =>
-        client.SendAsync(HttpMethod.Get, url);
+    public static Task<(HttpStatusCode Status, JsonElement Body)> GetJsonAsync(this HttpClient client, string url) =>
+        client.SendJsonAsync(HttpMethod.Get, url);
 }

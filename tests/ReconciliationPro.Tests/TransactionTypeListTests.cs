@@ -15,11 +15,11 @@ public class TransactionTypeListTests(ApiFactory api) : IClassFixture<ApiFactory
             new TransactionType { TypeCode = "RV", TypeName = "Reversal" });
         var client = await api.SignInAsync();
 
-        var (status, body) = await client.PostAsync(Url);
+        var (status, body) = await client.PostJsonAsync(Url);
         Assert.Equal(HttpStatusCode.OK, status);
         Assert.Equal(["CR", "DR", "RV"], body.GetProperty("data").EnumerateArray().Select(r => r.GetProperty("typeCode").GetString()).Order());
 
-        (status, body) = await client.PostAsync(Url, new
+        (status, body) = await client.PostJsonAsync(Url, new
         {
             loadOptions = new { skip = 1, take = 1, requireTotalCount = true, sort = new[] { new { selector = "TypeName", desc = true } } }
         });
@@ -31,7 +31,7 @@ public class TransactionTypeListTests(ApiFactory api) : IClassFixture<ApiFactory
     [Fact]
     public async Task Refuses_a_call_without_token()
     {
-        var (status, _) = await api.CreateClient().PostAsync(Url);
+        var (status, _) = await api.CreateClient().PostJsonAsync(Url);
         Assert.Equal(HttpStatusCode.Unauthorized, status);
     }
 }
