@@ -9,11 +9,13 @@ public class TransactionDefinitionTests(ApiFactory api) : IClassFixture<ApiFacto
 
     private static async Task<JsonElement> CreateAsync(HttpClient client, string description)
     {
-        var (status, _) = await client.PostJsonAsync(Route + "Create-transaction-definition",
+        var (status, answer) = await client.PostJsonAsync(Route + "Create-transaction-definition",
             new { description, typeCode = "DR", elementCategoryID = 2, isActive = true });
         Assert.Equal(HttpStatusCode.OK, status);
         var (_, all) = await client.PostJsonAsync(Route + "Get-All-Transaction-Lists");
-        return all.GetProperty("data").EnumerateArray().Last(d => d.GetProperty("description").GetString() == description);
+        var created = all.GetProperty("data").EnumerateArray().Last(d => d.GetProperty("description").GetString() == description);
+        Assert.Equal(created.GetProperty("transID").GetInt32().ToString(), answer.GetProperty("data").GetString());
+        return created;
     }
 
     [Fact]
@@ -46,10 +48,12 @@ public class TransactionDefinitionTests(ApiFactory api) : IClassFixture<ApiFacto
     }
 
     [Fact]
-    public async Task Updates_the_stored_definition()
+    public async Task Updates_the_stored_definition_and_keeps_its_creation_audit()
     {
+        var creatorId = Guid.NewGuid().ToString();
+        var created = await CreateAsync(await api.SignInAsync(creatorId), "Old");
+        var id = created.GetProperty("transID").GetInt32();
         var client = await api.SignInAsync();
-        var id = (await CreateAsync(client, "Old")).GetProperty("transID").GetInt32();
 
         var (status, _) = await client.PostJsonAsync(Route + "Update-Transaction-Definition",
             new { transID = id, description = "New", typeCode = "CR", elementCategoryID = 1, isActive = false });
@@ -59,6 +63,8 @@ public class TransactionDefinitionTests(ApiFactory api) : IClassFixture<ApiFacto
         Assert.Equal("New", definition.GetProperty("description").GetString());
         Assert.Equal("CR", definition.GetProperty("typeCode").GetString());
         Assert.False(definition.GetProperty("isActive").GetBoolean());
+        Assert.Equal(creatorId, definition.GetProperty("createdBy").GetString());
+        Assert.Equal(created.GetProperty("createdAt").GetDateTime(), definition.GetProperty("createdAt").GetDateTime());
     }
 
     [Fact]

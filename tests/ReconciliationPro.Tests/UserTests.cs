@@ -95,7 +95,7 @@ public class UserTests(ApiFactory api) : IClassFixture<ApiFactory>
     }
 
     [Fact]
-    public async Task Answers_by_email_only_the_callers_own_profile()
+    public async Task Answers_by_email_only_the_callers_own_profile_and_alike_for_foreign_and_unknown()
     {
         var (id, _) = await RegisterAsync("emeka@example.com");
         await RegisterAsync("funmi@example.com");
@@ -104,8 +104,10 @@ public class UserTests(ApiFactory api) : IClassFixture<ApiFactory>
         var (status, user) = await client.GetJsonAsync("users/get-user-by-email?email=emeka@example.com");
         Assert.Equal(HttpStatusCode.OK, status);
         Assert.Equal(id, user.GetProperty("id").GetString());
-        Assert.Equal(HttpStatusCode.Unauthorized, (await client.GetJsonAsync("users/get-user-by-email?email=funmi@example.com")).Status);
-        Assert.Equal(HttpStatusCode.NotFound, (await client.GetJsonAsync("users/get-user-by-email?email=ghost@example.com")).Status);
+        var foreign = await client.GetJsonAsync("users/get-user-by-email?email=funmi@example.com");
+        Assert.Equal(HttpStatusCode.Unauthorized, foreign.Status);
+        var unknown = await client.GetJsonAsync("users/get-user-by-email?email=ghost@example.com");
+        Assert.Equal((foreign.Status, foreign.Body.GetRawText()), (unknown.Status, unknown.Body.GetRawText()));
     }
 
     [Fact]

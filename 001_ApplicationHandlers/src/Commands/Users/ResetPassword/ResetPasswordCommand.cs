@@ -57,7 +57,7 @@ internal sealed class ResetPasswordCommandHandler(
             return new MessageClass
             {
                 Message = $"Password reset unsuccessful, please try again.",
-                StatusId = 1
+                StatusId = 0
             };
         }
         catch (Exception ex)

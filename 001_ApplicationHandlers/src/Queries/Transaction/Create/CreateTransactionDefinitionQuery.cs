@@ -4,4 +4,4 @@ using MediatR;
 namespace Application.Handlers.Queries.Transaction.Create;
 
 public sealed record CreateTransactionDefinitionQuery(CreateTransactionDefinitionDto CreateRequest)
-    : IRequest<MessageClass<CreateTransactionDefinitionDto>>;
+    : IRequest<MessageClass<string>>;

@@ -13,7 +13,7 @@ namespace Application.Handlers.Queries.Transaction.Create;
 /// Creates one transaction definition row for the calling user and answers through the shared
 /// message wrapper.
 /// </summary>
-public class CreateTransactionDefinitionQueryHandler : IRequestHandler<CreateTransactionDefinitionQuery, MessageClass<CreateTransactionDefinitionDto>>
+public class CreateTransactionDefinitionQueryHandler : IRequestHandler<CreateTransactionDefinitionQuery, MessageClass<string>>
 {
     private readonly ITransactionDefinitionRepository _repository;
     private readonly IUserContext _currentUser;
@@ -25,7 +25,7 @@ public class CreateTransactionDefinitionQueryHandler : IRequestHandler<CreateTra
         _repository = repository;
         _currentUser = currentUser;
     }
-    public async Task<MessageClass<CreateTransactionDefinitionDto>> Handle(CreateTransactionDefinitionQuery request, CancellationToken cancellationToken)
+    public async Task<MessageClass<string>> Handle(CreateTransactionDefinitionQuery request, CancellationToken cancellationToken)
     {
         var userId = _currentUser.UserId;
         // TransID is left at zero so the repository can assign the key; creator and UTC timestamp
@@ -44,8 +44,7 @@ public class CreateTransactionDefinitionQueryHandler : IRequestHandler<CreateTra
         // means no success message goes out.
         var result = await _repository.CreateAsync(entity);
         var rs = new MessageClass<string>() { StatusId = 200, Message = "Transaction definition created successfully.", Data= result.TransID.ToString()    };
-        var responseObj = request.CreateRequest;
-        return responseObj.Success("Successful");
+        return rs;
     }
 
 }

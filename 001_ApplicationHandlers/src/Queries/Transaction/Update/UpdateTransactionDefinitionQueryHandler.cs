@@ -21,17 +21,17 @@ public class UpdateTransactionDefinitionQueryHandler : IRequestHandler<UpdateTra
 
         public async Task<bool> Handle(UpdateTransactionDefinitionQuery request, CancellationToken cancellationToken)
         {
-            var userId = _currentUser.UserId;
-            // Every field comes from the request except CreatedBy and CreatedAt, which take the
-            // caller's UserId and the local clock.
+            var stored = await _repository.GetByIdAsync(request.updaterequest.TransID);
+            // Every field comes from the request except CreatedBy and CreatedAt, which keep the
+            // stored creator and creation time.
             var transactionDefinition = new TransactionDefinition
             {
                 TransID = request.updaterequest.TransID  ,
                 Description = request.updaterequest.Description ,
                 TypeCode = request.updaterequest.TypeCode,
                 ElementCategoryID  = request.updaterequest.ElementCategoryID,
-                CreatedBy = userId.ToString(),
-                CreatedAt = DateTime.Now,
+                CreatedBy = stored?.CreatedBy,
+                CreatedAt = stored?.CreatedAt ?? default,
                 IsActive =request.updaterequest.IsActive
                
             };

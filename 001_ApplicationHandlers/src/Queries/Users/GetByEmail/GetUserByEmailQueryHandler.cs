@@ -29,9 +29,10 @@ internal sealed class GetUserByEmailQueryHandler : IQueryHandler<GetUserByEmailQ
     {
         try
         {
-            // An unknown e-mail returns NotFound here, before the ownership check runs.
+            // An unknown e-mail answers as a foreign one does, so the answer tells no one which
+            // e-mails are registered.
             var userResponse = await _iuserRespository.GetByUserEmailAsync(query.Email, cancellationToken);
-            if (userResponse == null) return Common.NotFound("User", query.Email.ToString());
+            if (userResponse == null) return Common.Unauthorized("User", "Invalid email supplied.");
 
             var response = new UserResponse
             {

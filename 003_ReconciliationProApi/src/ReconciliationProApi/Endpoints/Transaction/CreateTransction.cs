@@ -27,7 +27,7 @@ internal sealed class CreateTransction : IEndpoint
             return Results.Ok(result);
         }).WithName(nameof(CreateTransction))
        .WithTags(Tags.Transaction)
-       .Produces<MessageClass<CreateTransactionDefinitionDto>>(StatusCodes.Status200OK)
+       .Produces<MessageClass<string>>(StatusCodes.Status200OK)
        .ProducesProblem(StatusCodes.Status400BadRequest)
        .ProducesProblem(StatusCodes.Status500InternalServerError)
        .WithApiVersionSet(versionSet)
