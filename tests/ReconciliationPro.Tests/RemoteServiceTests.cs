@@ -13,8 +13,8 @@ public class RemoteServiceTests(ApiFactory api) : IClassFixture<ApiFactory>
     public async Task Answers_the_states_of_the_payer_registration_service_shaped_by_load_options()
     {
         var client = await api.SignInAsync();
-        var (status, page) = await client.SendJsonAsync(HttpMethod.Get, "Utilities/get-state-list",
-            new { take = 2, requireTotalCount = true, sort = new[] { new { selector = "StateName", desc = true } } });
+        var (status, page) = await client.GetJsonAsync("Utilities/get-state-list?take=2&requireTotalCount=true&sort="
+            + Uri.EscapeDataString("[{\"selector\":\"StateName\",\"desc\":true}]"));
 
         Assert.Equal(HttpStatusCode.OK, status);
         Assert.Equal(5, page.GetProperty("totalCount").GetInt32());

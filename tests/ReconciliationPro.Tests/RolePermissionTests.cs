@@ -7,9 +7,9 @@ public class RolePermissionTests(ApiFactory api) : IClassFixture<ApiFactory>
 {
     private async Task<string> CreateRoleAsync(string name)
     {
-        var client = api.CreateClient();
+        var client = await api.SignInAsync();
         Assert.Equal(HttpStatusCode.OK, (await client.PostJsonAsync("create-role", new { roleName = name })).Status);
-        var (_, roles) = await (await api.SignInAsync()).PostJsonAsync("get-all-roles");
+        var (_, roles) = await client.PostJsonAsync("get-all-roles");
         return roles.EnumerateArray().Single(r => r.GetProperty("name").GetString() == name).GetProperty("id").GetString();
     }
 
@@ -38,10 +38,11 @@ public class RolePermissionTests(ApiFactory api) : IClassFixture<ApiFactory>
             .Select(p => p.GetProperty("permissionName").GetString()).ToArray();
 
     [Fact]
-    public async Task Creates_a_role_without_token_and_refuses_a_taken_name()
+    public async Task Creates_a_role_for_a_signed_in_caller_and_refuses_a_taken_name()
     {
         await CreateRoleAsync("Auditor");
-        Assert.Equal(HttpStatusCode.Conflict, (await api.CreateClient().PostJsonAsync("create-role", new { roleName = "auditor" })).Status);
+        Assert.Equal(HttpStatusCode.Conflict, (await (await api.SignInAsync()).PostJsonAsync("create-role", new { roleName = "auditor" })).Status);
+        Assert.Equal(HttpStatusCode.Unauthorized, (await api.CreateClient().PostJsonAsync("create-role", new { roleName = "Intruder" })).Status);
     }
 
     [Fact]

@@ -9,8 +9,9 @@ public class UserTests(ApiFactory api) : IClassFixture<ApiFactory>
 {
     private async Task<string> CreateRoleAsync(string name)
     {
-        await api.CreateClient().PostJsonAsync("create-role", new { roleName = name });
-        var (_, roles) = await (await api.SignInAsync()).PostJsonAsync("get-all-roles");
+        var client = await api.SignInAsync();
+        await client.PostJsonAsync("create-role", new { roleName = name });
+        var (_, roles) = await client.PostJsonAsync("get-all-roles");
         return roles.EnumerateArray().Single(r => r.GetProperty("name").GetString() == name).GetProperty("id").GetString();
     }
 
@@ -20,7 +21,7 @@ public class UserTests(ApiFactory api) : IClassFixture<ApiFactory>
     private async Task<(string Id, string Token)> RegisterAsync(string email, string roleName = "Staff")
     {
         var roleId = await CreateRoleAsync(roleName);
-        var (status, body) = await api.CreateClient().PostJsonAsync("users/register", new { email, firstName = "Ada", lastName = "Obi", roleId });
+        var (status, body) = await (await api.SignInAsync()).PostJsonAsync("users/register", new { email, firstName = "Ada", lastName = "Obi", roleId });
         Assert.Equal(HttpStatusCode.OK, status);
         var mail = api.Smtp.ReceivedEmail.Last(m => m.ToAddresses.Any(a => a.Address == email));
         Assert.Equal("Initial Password", mail.Headers["Subject"]);
@@ -33,8 +34,10 @@ public class UserTests(ApiFactory api) : IClassFixture<ApiFactory>
     {
         var (id, token) = await RegisterAsync("ada@example.com");
         var anonymous = api.CreateClient();
-        Assert.Equal(HttpStatusCode.Conflict, (await anonymous.PostJsonAsync("users/register",
+        Assert.Equal(HttpStatusCode.Conflict, (await (await api.SignInAsync()).PostJsonAsync("users/register",
             new { email = "ADA@example.com", firstName = "A", lastName = "B", roleId = "x" })).Status);
+        Assert.Equal(HttpStatusCode.Unauthorized, (await anonymous.PostJsonAsync("users/register",
+            new { email = "eve@example.com", firstName = "E", lastName = "V", roleId = "x" })).Status);
 
         var (status, _) = await anonymous.PostJsonAsync("users/reset-password", new { verificationToken = token, newPassword = "S3cret!pw", confirmPassword = "S3cret!pw" });
         Assert.Equal(HttpStatusCode.OK, status);
@@ -111,15 +114,16 @@ public class UserTests(ApiFactory api) : IClassFixture<ApiFactory>
     }
 
     [Fact]
-    public async Task Generates_a_new_client_secret_key_on_every_call()
+    public async Task Generates_a_new_client_secret_key_on_every_call_for_a_signed_in_caller()
     {
-        var anonymous = api.CreateClient();
-        var (status, first) = await anonymous.PostJsonAsync("users/generate-client-secret-key", new { payerUtin = "1234567890" });
-        var (_, second) = await anonymous.PostJsonAsync("users/generate-client-secret-key", new { payerUtin = "1234567890" });
+        var client = await api.SignInAsync();
+        var (status, first) = await client.PostJsonAsync("users/generate-client-secret-key", new { payerUtin = "1234567890" });
+        var (_, second) = await client.PostJsonAsync("users/generate-client-secret-key", new { payerUtin = "1234567890" });
 
         Assert.Equal(HttpStatusCode.OK, status);
         Assert.Matches("^[0-9A-F]{64}$", first.GetProperty("data").GetString());
         Assert.NotEqual(first.GetProperty("data").GetString(), second.GetProperty("data").GetString());
-        Assert.Equal(HttpStatusCode.BadRequest, (await anonymous.PostJsonAsync("users/generate-client-secret-key", new { payerUtin = "" })).Status);
+        Assert.Equal(HttpStatusCode.BadRequest, (await client.PostJsonAsync("users/generate-client-secret-key", new { payerUtin = "" })).Status);
+        Assert.Equal(HttpStatusCode.Unauthorized, (await api.CreateClient().PostJsonAsync("users/generate-client-secret-key", new { payerUtin = "1234567890" })).Status);
     }
 }

@@ -35,6 +35,7 @@ namespace ReconciliationProApi.Endpoints.Role
             .Produces<MessageClass>(StatusCodes.Status200OK)
             .ProducesProblem(StatusCodes.Status400BadRequest)
             .ProducesProblem(StatusCodes.Status500InternalServerError)
+            .RequireAuthorization()
             .WithApiVersionSet(versionSet)
             .MapToApiVersion(1);
         }

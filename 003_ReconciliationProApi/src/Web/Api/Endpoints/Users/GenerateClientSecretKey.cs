@@ -28,6 +28,7 @@ internal sealed class GenerateClientSecretKey : IEndpoint
         .Produces(200)
         .ProducesProblem(400)
         .ProducesProblem(500)
+        .RequireAuthorization()
         .WithApiVersionSet(ApiVersionSetBuilder.NewApiVersionSet().HasApiVersion(1).Build())
         .MapToApiVersion(1);
     }

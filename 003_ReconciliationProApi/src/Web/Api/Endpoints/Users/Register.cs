@@ -26,6 +26,7 @@ internal sealed class Register : IEndpoint
         .Produces(200)
         .ProducesProblem(400)
         .ProducesProblem(500)
+        .RequireAuthorization()
          .WithApiVersionSet(app.NewApiVersionSet().HasApiVersion(new ApiVersion(1)).Build())
          .MapToApiVersion(new ApiVersion(1));
     }

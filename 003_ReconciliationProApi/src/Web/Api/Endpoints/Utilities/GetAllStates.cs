@@ -13,7 +13,7 @@ internal sealed class GetAllStates : IEndpoint
     public void MapEndpoint(IEndpointRouteBuilder app)
     {
         app.MapGet("api/v{version:apiVersion}/Utilities/get-state-list", async (
-            [FromBody] DataSourceLoadOptions loadOptions,
+            DataSourceLoadOptions loadOptions,
             ISender sender,
             CancellationToken cancellationToken) =>
         {
