@@ -1,5 +1,4 @@
 using System.ComponentModel.DataAnnotations;
-using Domain.External.Dtos.Transaction;
 using SharedKernel;
 using MediatR;
 

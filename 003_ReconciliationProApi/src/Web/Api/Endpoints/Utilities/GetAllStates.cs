@@ -2,7 +2,6 @@ using Application.Abstractions.ExceptionHandlers;
 using Application.Handlers.Queries.States.GetStateList;
 using DevExtreme.AspNet.Data;
 using MediatR;
-using Microsoft.AspNetCore.Mvc;
 using SharedKernel.Helpers;
 using Web.Api.Extensions;
 
