@@ -16,7 +16,7 @@ internal sealed class GetBankList : IEndpoint
     {
         app.MapPost("api/v{version:apiVersion}/Utilities/get-bank-list", async ([FromBody] LoadOptionDto request, ISender sender, CancellationToken cancellationToken) =>
         {
-            GetBankListQueryIReadOnlyList query = new();
+            GetBankListQuery query = new();
             var result = await sender.Send(query, cancellationToken);
             if (request.loadOptions != null)
             {

@@ -5,11 +5,11 @@ using Application.Helper;
 
 namespace Application.Handlers.Queries.Bank;
 /// <summary>
-/// Parameterless query; its name is what the handler below is registered against.
+/// Parameterless query answered from the bank list repository.
 /// </summary>
-public sealed record GetBankListQueryIReadOnlyList() : IRequest<Response<IReadOnlyList<BankListDto>>>;
+public sealed record GetBankListQuery() : IRequest<Response<IReadOnlyList<BankListDto>>>;
 
-public sealed class GetBankListQueryHandler : IRequestHandler<GetBankListQueryIReadOnlyList, Response<IReadOnlyList<BankListDto>>>
+public sealed class GetBankListQueryHandler : IRequestHandler<GetBankListQuery, Response<IReadOnlyList<BankListDto>>>
 {
     private readonly IBankListRepository _repository;
 
@@ -18,7 +18,7 @@ public sealed class GetBankListQueryHandler : IRequestHandler<GetBankListQueryIR
         _repository = repository;
     }
 
-    public async Task<Response<IReadOnlyList<BankListDto>>> Handle(GetBankListQueryIReadOnlyList request, CancellationToken cancellationToken)
+    public async Task<Response<IReadOnlyList<BankListDto>>> Handle(GetBankListQuery request, CancellationToken cancellationToken)
     {
         // The cancellation token is forwarded to the repository call.
         var data = await _repository.GetBankListsAsync(cancellationToken);

@@ -15,7 +15,7 @@ namespace ReconciliationProApi.Endpoints.Utilities;
 /// Maps a versioned, authorized POST that returns the currency list; clients reach it through the
 /// name "GetCurrencyList".
 /// </summary>
-internal sealed class GetGetCurrencyList : IEndpoint
+internal sealed class GetCurrencyList : IEndpoint
 {
     public void MapEndpoint(IEndpointRouteBuilder app)
     {
