@@ -27,7 +27,7 @@ internal sealed class GetBankTypeList : IEndpoint
         {
             var query = new GetBankTypeListQuery();
             
-            var _Result = await sender.Send(query, cancellationToken);
+            var response = await sender.Send(query, cancellationToken);
 
 
             // Without load options the whole query result is returned as is, with no filtering,
@@ -39,11 +39,11 @@ internal sealed class GetBankTypeList : IEndpoint
                 request.loadOptions.PrimaryKey = new[] { "Code" };
                 // Ordering by Code first gives paging a stable order when the caller sends no
                 // sort.
-                var result = DataSourceLoader.Load(_Result.Data.OrderBy(x=>x.Code), request.loadOptions);
+                var result = DataSourceLoader.Load(response.Data.OrderBy(x=>x.Code), request.loadOptions);
                 return Results.Ok(result);
             }
 
-            return Results.Ok(_Result);
+            return Results.Ok(response);
         }).RequireAuthorization()
              .WithName("GetBankTypeList")
              .WithTags("Utilities")

@@ -27,7 +27,7 @@ internal sealed class GetCurrencyList : IEndpoint
         {
             var query = new GetCurrencyListQuery();
             
-            var _Result = await sender.Send(query, cancellationToken);
+            var response = await sender.Send(query, cancellationToken);
 
 
             // When load options are absent, the untouched query result goes back to the caller.
@@ -38,11 +38,11 @@ internal sealed class GetCurrencyList : IEndpoint
                 request.loadOptions.PrimaryKey = new[] { "CurrencyId" };
                 // Sorting by CurrencyId before loading keeps skip and take pages from shifting
                 // between requests.
-                var result = DataSourceLoader.Load(_Result.Data.OrderBy(x=>x.CurrencyId), request.loadOptions);
+                var result = DataSourceLoader.Load(response.Data.OrderBy(x=>x.CurrencyId), request.loadOptions);
                 return Results.Ok(result);
             }
 
-            return Results.Ok(_Result);
+            return Results.Ok(response);
         }).RequireAuthorization()
              .WithName("GetCurrencyList")
              .WithTags("Utilities")

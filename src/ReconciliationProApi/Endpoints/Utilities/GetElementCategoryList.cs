@@ -27,7 +27,7 @@ internal sealed class GetElementCategoryList : IEndpoint
         {
             var query = new GetElementCategoryListQuery();
             
-            var _Result = await sender.Send(query, cancellationToken);
+            var response = await sender.Send(query, cancellationToken);
 
 
             if (request.loadOptions is not null)
@@ -37,11 +37,11 @@ internal sealed class GetElementCategoryList : IEndpoint
                 request.loadOptions.PrimaryKey = new[] { "ElementCategoryID" };
                 // A fixed ElementCategoryID order keeps pages consistent when the load options
                 // hold no sort of their own.
-                var result = DataSourceLoader.Load(_Result.Data.OrderBy(x=>x.ElementCategoryID), request.loadOptions);
+                var result = DataSourceLoader.Load(response.Data.OrderBy(x=>x.ElementCategoryID), request.loadOptions);
                 return Results.Ok(result);
             }
 
-            return Results.Ok(_Result);
+            return Results.Ok(response);
         }).RequireAuthorization()
              .WithName("GetElementCategoryList")
              .WithTags("Utilities")

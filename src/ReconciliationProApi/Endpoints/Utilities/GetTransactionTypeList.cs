@@ -27,7 +27,7 @@ internal sealed class GetTransactionTypeList : IEndpoint
         {
             var query = new GetTransactionTypeListQuery();
             
-            var _Result = await sender.Send(query, cancellationToken);
+            var response = await sender.Send(query, cancellationToken);
 
 
             // A body without load options yields the raw query result rather than a grid load
@@ -39,11 +39,11 @@ internal sealed class GetTransactionTypeList : IEndpoint
                 request.loadOptions.PrimaryKey = new[] { "TypeCode" };
                 // The base TypeCode order gives a repeatable sequence for paging when no sort is
                 // requested.
-                var result = DataSourceLoader.Load(_Result.Data.OrderBy(x=>x.TypeCode), request.loadOptions);
+                var result = DataSourceLoader.Load(response.Data.OrderBy(x=>x.TypeCode), request.loadOptions);
                 return Results.Ok(result);
             }
 
-            return Results.Ok(_Result);
+            return Results.Ok(response);
         }).RequireAuthorization()
              .WithName("GetTransactionTypeList")
              .WithTags("Utilities")

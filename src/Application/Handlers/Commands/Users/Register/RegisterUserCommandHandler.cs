@@ -59,29 +59,29 @@ namespace Application.Handlers.Commands.Users.Register
                 // like any other failure.
                 user.UserNameChangeLimit = int.Parse(_iconfiguration.GetSection("UserSetting:UserNameChangeLimit").Value);
                 user.MustChangePassword = true;
-                var resultt = await _IUserRepository.AddAsync(user, command.RoleId, cancellationToken);
+                var result = await _IUserRepository.AddAsync(user, command.RoleId, cancellationToken);
 
-                if (resultt.Succeeded)
+                if (result.Succeeded)
                 {
                     //Define the relative path to your template
                     string templateRelativePath = Path.Combine("EmailTemplate", "GetPasswordEmail.html");
                     // Resolved against the application base directory, not the working directory,
                     // so the template must sit in the output folder.
-                    string templatePath1 = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, templateRelativePath);
+                    string templatePath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, templateRelativePath);
 
-                    await _emailAddressService.SendInitialPasswordMail(templatePath1, command.Email, "Initial Password");
+                    await _emailAddressService.SendInitialPasswordMail(templatePath, command.Email, "Initial Password");
                 }
                 else
                 {
                     // A failed add returns before any mail is sent or changes are persisted.
-                    return resultt;
+                    return result;
                 }
 
                 // Runs only after the mail call returns; an exception from either is caught below.
                 await _unitOfWork.PersistChangesAsync(cancellationToken: cancellationToken);
 
                 _logger.LogInformation("User account created successfully. ID: {Id}", user.Id);
-                return resultt;
+                return result;
             }
             catch (Exception ex)
             {

@@ -49,14 +49,14 @@ internal sealed class UpdateUserProfileCommandHandler
             userExist.Email = command.Email;
             userExist.FirstName = command.FirstName;
             userExist.LastName = command.LastName;
-            var usert = await _userRepository.UpdateAsync(userExist,command.RoleId, cancellationToken);
-            if (!usert.Succeeded)
+            var result = await _userRepository.UpdateAsync(userExist,command.RoleId, cancellationToken);
+            if (!result.Succeeded)
             {
-                return usert;
+                return result;
             }
             await _unitOfWork.PersistChangesAsync(true, false, false, cancellationToken);
             _logger.LogInformation("User account updated successfully.");
-            return usert;
+            return result;
         }
         catch (Exception ex)
         {
