@@ -19,9 +19,7 @@ internal sealed class GetBankAccountById : IEndpoint
 
                     var result = await sender.Send(request, cancellationToken);
 
-                    var data = result;
-
-                    return data is null ? Results.NotFound() : Results.Ok(result);
+                    return result is null ? Results.NotFound() : Results.Ok(result);
                 }).RequireAuthorization()
             .WithName("GetBankAccountById")
             .WithTags("BankAccount")

@@ -33,8 +33,6 @@ namespace Application.Handlers.Commands.Periods
         {
             // CreatedBy holds the current user's Guid as a string, so the audit value depends on
             // IUserContext resolving an authenticated user.
-            Guid UserId = _currentUser.UserId;
-            
             // A new period is stored open (PeriodClosed false) so that the close job can close it,
             // while IsActive comes from the request. The dates and balances are stored as given,
             // with no check that StartDate comes before EndDate.
@@ -46,7 +44,7 @@ namespace Application.Handlers.Commands.Periods
                 EndDate = request.Request.EndDate,
                 OpeningBalance = request.Request.OpeningBalance,
                 ClosingBalance = request.Request.ClosingBalance,
-                CreatedBy = UserId.ToString(),
+                CreatedBy = _currentUser.UserId.ToString(),
                 CreatedAt = DateTime.UtcNow,
                 IsActive = request.Request.IsActive,
                 PeriodClosed = false

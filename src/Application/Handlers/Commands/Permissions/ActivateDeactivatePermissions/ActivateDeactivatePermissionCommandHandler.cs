@@ -34,7 +34,7 @@ internal sealed class ActivateDeactivatePermissionCommandHandler : ICommandHandl
             if (existingPermission is null)
             {
                 _logger.LogWarning("Permission with ID {Id} not found for update.", command.PermissionId);
-                return Errors.Common.NotFound("Permission", command.PermissionId.ToString());
+                return Errors.Common.NotFound("Permission", command.PermissionId);
             }
             // The entity is changed in memory first and written only when SaveChangesAsync
             // succeeds.

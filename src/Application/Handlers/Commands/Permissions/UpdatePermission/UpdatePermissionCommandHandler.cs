@@ -33,9 +33,8 @@ internal sealed class UpdatePermissionCommandHandler(
                 _logger.LogWarning("Permission with ID {Id} not found for update.", command.PermissionId);
 
 
-                // The id is turned into a string for the not-found error; no update or save runs
-                // on this path.
-                return Common.NotFound("Permission", command.PermissionId.ToString());
+                // No update or save runs on this path.
+                return Common.NotFound("Permission", command.PermissionId);
 
             }
 

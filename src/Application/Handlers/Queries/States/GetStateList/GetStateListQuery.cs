@@ -26,12 +26,9 @@ internal sealed class GetStateListQueryHandler : IQueryHandler<GetStateListQuery
     /// </summary>
     public async Task<ErrorOr<List<StateDto>>> Handle(GetStateListQuery query, CancellationToken cancellationToken)
     {
-        List<StateDto> states = new List<StateDto>();
-
         try
         {
-            string apiUrl = "";
-            states = await _httpClientHandlerService.GetAsync<List<StateDto>>(apiUrl + "/api/v1/PayerRegistration/get-state-lists", string.Empty, null);
+            var states = await _httpClientHandlerService.GetAsync<List<StateDto>>("/api/v1/PayerRegistration/get-state-lists", string.Empty, null);
 
             if (states == null || !states.Any())
             {

@@ -34,7 +34,7 @@ public class CreateTransactionDefinitionQueryHandler : IRequestHandler<CreateTra
             TransID = 0,
             Description = request.CreateRequest.Description,
             TypeCode = request.CreateRequest.TypeCode,
-            ElementCategoryID= (long)request.CreateRequest.ElementCategoryID, 
+            ElementCategoryID= request.CreateRequest.ElementCategoryID, 
             CreatedBy = userId.ToString(),
             CreatedAt = DateTime.UtcNow,
              IsActive = request.CreateRequest.IsActive
@@ -42,8 +42,7 @@ public class CreateTransactionDefinitionQueryHandler : IRequestHandler<CreateTra
         // The save is awaited before the response is built, so an exception from the repository
         // means no success message goes out.
         var result = await _repository.CreateAsync(entity);
-        var rs = new MessageClass<string>() { StatusId = 200, Message = "Transaction definition created successfully.", Data= result.TransID.ToString()    };
-        return rs;
+        return new MessageClass<string>() { StatusId = 200, Message = "Transaction definition created successfully.", Data= result.TransID.ToString()    };
     }
 
 }

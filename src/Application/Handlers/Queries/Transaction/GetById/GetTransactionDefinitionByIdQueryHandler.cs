@@ -25,7 +25,7 @@ public class GetTransactionDefinitionByIdQueryHandler : IRequestHandler<GetTrans
             TransID = transactionDefinition.TransID,
             Description = transactionDefinition.Description,
             TypeCode = transactionDefinition.TypeCode,
-            ElementCategoryID = int.Parse(transactionDefinition.ElementCategoryID.ToString()),
+            ElementCategoryID = transactionDefinition.ElementCategoryID,
             CreatedBy = transactionDefinition.CreatedBy,
             CreatedAt = transactionDefinition.CreatedAt,
             IsActive = transactionDefinition.IsActive,
