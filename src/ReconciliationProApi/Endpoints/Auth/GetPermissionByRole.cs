@@ -33,8 +33,8 @@ internal sealed class GetPermissionByRole : IEndpoint
             .WithName("GetPermisionsByRole")
             .WithTags("UserAuth")
             .Produces<Response<List<MenuSetup>>>()
-            .ProducesProblem(400)
-            .ProducesProblem(500)
+            .ProducesProblem(StatusCodes.Status400BadRequest)
+            .ProducesProblem(StatusCodes.Status500InternalServerError)
             .WithApiVersionSet(app.NewApiVersionSet().HasApiVersion(1).Build())
             .MapToApiVersion(1);
     }

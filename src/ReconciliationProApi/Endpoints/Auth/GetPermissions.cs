@@ -35,8 +35,8 @@ public class GetPermissions : IEndpoint
             .WithName("GetUserPermissions")
             .WithTags("UserAuth")
             .Produces<List<MenuSetup>>()
-            .ProducesProblem(400)
-            .ProducesProblem(500)
+            .ProducesProblem(StatusCodes.Status400BadRequest)
+            .ProducesProblem(StatusCodes.Status500InternalServerError)
             .WithApiVersionSet(app.NewApiVersionSet().HasApiVersion(1).Build())
             .MapToApiVersion(1);
     }

@@ -33,8 +33,8 @@ public class UpdateUserPermissions : IEndpoint
             .WithName("UpdateRolePermissions")
             .WithTags("UserAuth")
             .Produces<MessageClass>()
-            .ProducesProblem(400)
-            .ProducesProblem(500)
+            .ProducesProblem(StatusCodes.Status400BadRequest)
+            .ProducesProblem(StatusCodes.Status500InternalServerError)
             .WithApiVersionSet(app.NewApiVersionSet().HasApiVersion(1).Build())
             .MapToApiVersion(1);
     }

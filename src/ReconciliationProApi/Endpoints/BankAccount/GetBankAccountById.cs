@@ -24,8 +24,8 @@ internal sealed class GetBankAccountById : IEndpoint
             .WithName("GetBankAccountById")
             .WithTags("BankAccount")
             .Produces<Domain.Application.Entities.Banking.BankAccount>()
-            .ProducesProblem(400)
-            .ProducesProblem(500)
+            .ProducesProblem(StatusCodes.Status400BadRequest)
+            .ProducesProblem(StatusCodes.Status500InternalServerError)
             .WithApiVersionSet(app.NewApiVersionSet().HasApiVersion(1).Build())
             .MapToApiVersion(1);
     } 

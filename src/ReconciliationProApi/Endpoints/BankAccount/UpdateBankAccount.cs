@@ -27,8 +27,8 @@ internal sealed class UpdateBankAccount : IEndpoint
             .WithName("UpdateBankAccount")
             .WithTags("BankAccount")
             .Produces<MessageClass>()
-            .ProducesProblem(400)
-            .ProducesProblem(500)
+            .ProducesProblem(StatusCodes.Status400BadRequest)
+            .ProducesProblem(StatusCodes.Status500InternalServerError)
             .WithApiVersionSet(app.NewApiVersionSet().HasApiVersion(1).Build())
             .MapToApiVersion(1);
     }

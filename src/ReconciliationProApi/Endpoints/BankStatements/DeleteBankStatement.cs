@@ -29,9 +29,9 @@ internal sealed class DeleteBankStatement : IEndpoint
         .RequireAuthorization()
         .WithName("DeleteBankStatement")
         .WithTags("BankStatements")
-        .Produces(200)
-        .ProducesProblem(400)
-        .ProducesProblem(500)
+        .Produces(StatusCodes.Status200OK)
+        .ProducesProblem(StatusCodes.Status400BadRequest)
+        .ProducesProblem(StatusCodes.Status500InternalServerError)
         .WithApiVersionSet(app.NewApiVersionSet().HasApiVersion(1).Build())
         .MapToApiVersion(1);
     }

@@ -32,9 +32,9 @@ internal sealed class GetByIdBankStatement : IEndpoint
             .RequireAuthorization()
             .WithName("GetByIdBankStatement")
             .WithTags("BankStatements")
-            .Produces(200)
-            .ProducesProblem(400)
-            .ProducesProblem(500)
+            .Produces(StatusCodes.Status200OK)
+            .ProducesProblem(StatusCodes.Status400BadRequest)
+            .ProducesProblem(StatusCodes.Status500InternalServerError)
             .WithApiVersionSet(app.NewApiVersionSet().HasApiVersion(1).Build())
             .MapToApiVersion(1);
     }

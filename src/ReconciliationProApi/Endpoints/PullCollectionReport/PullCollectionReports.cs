@@ -40,9 +40,9 @@ namespace ReconciliationProApi.Endpoints.PullCollectionReport
                 .RequireAuthorization()
                 .WithName("PullCollectionReports")
                 .WithTags("RemsPull")
-                .Produces(200)
-                .ProducesProblem(400) // Bad Request
-                .ProducesProblem(500) // Internal Server Error
+                .Produces(StatusCodes.Status200OK)
+                .ProducesProblem(StatusCodes.Status400BadRequest)
+                .ProducesProblem(StatusCodes.Status500InternalServerError)
                 .WithApiVersionSet(app.NewApiVersionSet().HasApiVersion(1).Build())
                 .MapToApiVersion(1); // API versioning
         }

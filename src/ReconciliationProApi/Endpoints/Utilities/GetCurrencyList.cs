@@ -46,9 +46,9 @@ internal sealed class GetCurrencyList : IEndpoint
         }).RequireAuthorization()
              .WithName("GetCurrencyList")
              .WithTags("Utilities")
-             .Produces(200)
-             .ProducesProblem(400)
-             .ProducesProblem(500)
+             .Produces(StatusCodes.Status200OK)
+             .ProducesProblem(StatusCodes.Status400BadRequest)
+             .ProducesProblem(StatusCodes.Status500InternalServerError)
              .WithApiVersionSet(versionSet)
              .MapToApiVersion(1);
     }

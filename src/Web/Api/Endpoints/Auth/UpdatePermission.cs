@@ -20,9 +20,9 @@ internal sealed class UpdatePermission : IEndpoint
         })
         .WithName("UpdatePermission")
         .WithTags("UserAuth")
-        .Produces(200)
-        .ProducesProblem(400)
-        .ProducesProblem(500)
+        .Produces(StatusCodes.Status200OK)
+        .ProducesProblem(StatusCodes.Status400BadRequest)
+        .ProducesProblem(StatusCodes.Status500InternalServerError)
          .RequireAuthorization()
          .WithApiVersionSet(app.NewApiVersionSet().HasApiVersion(new ApiVersion(1)).Build())
          .MapToApiVersion(new ApiVersion(1));

@@ -25,9 +25,9 @@ internal sealed class GenerateClientSecretKey : IEndpoint
 
         }).WithTags(Tags.Users)
         .WithName("GenerateClientSecretKey")
-        .Produces(200)
-        .ProducesProblem(400)
-        .ProducesProblem(500)
+        .Produces(StatusCodes.Status200OK)
+        .ProducesProblem(StatusCodes.Status400BadRequest)
+        .ProducesProblem(StatusCodes.Status500InternalServerError)
         .RequireAuthorization()
         .WithApiVersionSet(ApiVersionSetBuilder.NewApiVersionSet().HasApiVersion(1).Build())
         .MapToApiVersion(1);

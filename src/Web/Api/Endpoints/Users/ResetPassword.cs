@@ -21,9 +21,9 @@ internal sealed class ResetPassword : IEndpoint
         })
         .WithName("ResetPassword")
         .WithTags("Users")
-        .Produces(200)
-        .ProducesProblem(400)
-        .ProducesProblem(500)
+        .Produces(StatusCodes.Status200OK)
+        .ProducesProblem(StatusCodes.Status400BadRequest)
+        .ProducesProblem(StatusCodes.Status500InternalServerError)
          .WithApiVersionSet(app.NewApiVersionSet().HasApiVersion(new ApiVersion(1)).Build())
          .MapToApiVersion(new ApiVersion(1));
     }

@@ -33,9 +33,9 @@ internal sealed class GetAllStates : IEndpoint
         }).WithName("GetStateList")
         .WithTags(Tags.Utilities)
         .RequireAuthorization()
-        .Produces(200)
-        .ProducesProblem(400)
-        .ProducesProblem(500)
+        .Produces(StatusCodes.Status200OK)
+        .ProducesProblem(StatusCodes.Status400BadRequest)
+        .ProducesProblem(StatusCodes.Status500InternalServerError)
           .WithApiVersionSet(ApiVersionSetBuilder.NewApiVersionSet().HasApiVersion(1).Build())
         .MapToApiVersion(1);
     }
